@@ -62,7 +62,7 @@ namespace OptionSetBatchManager
             {
             }
 
-            public override XmlObjectSerializer CreateSerializer(Type type, XmlDictionaryString name, XmlDictionaryString ns, IList<Type> knownTypes)
+            public override XmlObjectSerializer CreateSerializer(Type type, string name, string ns, IList<Type> knownTypes)
             {
                 return new DataContractSerializer(type, name, ns, knownTypes, int.MaxValue, false, false, null, new KnownTypesResolver());
             }
