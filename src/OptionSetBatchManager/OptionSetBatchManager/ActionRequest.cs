@@ -70,7 +70,7 @@ namespace OptionSetBatchManager
                 service.Execute(insertRequest);
 
                 yield return string.Format("Add new Option Set Item - Value:{0}, Label:{1} from attribute {2}",
-                             option.Value.Value, option.Label.UserLocalizedLabel.Label, optionSetData);
+                             insertRequest.Value, option.Label.UserLocalizedLabel.Label, optionSetData);
             }
 
             if (optionSetData.IsGlobal)
@@ -135,7 +135,7 @@ namespace OptionSetBatchManager
                                                                               };
                     service.Execute(insertRequest);
                     yield return string.Format("Add new Option Set Item - Value:{0}, Label:{1} from attribute {2}",
-                                option.Value.Value, option.Label.UserLocalizedLabel.Label, optionSetData);
+                                insertRequest.Value, option.Label.UserLocalizedLabel.Label, optionSetData);
                 }
 
                 if (optionSetData.IsGlobal)
