@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.ServiceModel.Description;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Crm.Sdk.Messages;
@@ -46,7 +47,8 @@ namespace OptionSetBatchManager
                     operation.Behaviors.Add(new KnownTypesSerializerBehavior(operation));
                 }
 
-                client.Execute(new WhoAmIRequest());
+                // Off the UI thread: under Mono, a WCF call made on it can wait forever for a reply that is posted back to it.
+                Task.Run(() => client.Execute(new WhoAmIRequest())).GetAwaiter().GetResult();
                 Service = client;
                 DialogResult = DialogResult.OK;
             }
