@@ -17,7 +17,7 @@ namespace OptionSetBatchManager
         IOrganizationService _service;
         OptionSetData _selectedOptionSet;
         List<OptionSetData> _allOptionSets;
-        IDisposable _retrieveSubsciber, _loadOptionSetSubsciber;
+        IDisposable _retrieveSubscriber, _loadOptionSetSubscriber;
         bool _isExecuting;
 
         public MainForm()
@@ -41,9 +41,9 @@ namespace OptionSetBatchManager
 
         private void btnRetrieveSpecificOptionSet_Click(object sender, EventArgs e)
         {
-            if (_retrieveSubsciber != null)
+            if (_retrieveSubscriber != null)
             {
-                _retrieveSubsciber.Dispose();
+                _retrieveSubscriber.Dispose();
             }
 
             _allOptionSets = null;
@@ -51,7 +51,7 @@ namespace OptionSetBatchManager
             ShowHideLoadingProgressBar(true);
             tvOptionSets.Nodes.Clear();
 
-            _retrieveSubsciber = Observable.Create<RetrieveAttributeResponse>(
+            _retrieveSubscriber = Observable.Create<RetrieveAttributeResponse>(
                 observer =>
                 {
                     var request = new RetrieveAttributeRequest()
@@ -124,9 +124,9 @@ namespace OptionSetBatchManager
 
         private void btnRetrieveGlobalOptionSet_Click(object sender, EventArgs e)
         {
-            if (_retrieveSubsciber != null)
+            if (_retrieveSubscriber != null)
             {
-                _retrieveSubsciber.Dispose();
+                _retrieveSubscriber.Dispose();
             }
 
             _allOptionSets = null;
@@ -134,7 +134,7 @@ namespace OptionSetBatchManager
             tvOptionSets.Nodes.Clear();
             ShowHideLoadingProgressBar(true);
 
-            _retrieveSubsciber = Observable.Create<RetrieveOptionSetResponse>(
+            _retrieveSubscriber = Observable.Create<RetrieveOptionSetResponse>(
                 observer =>
                 {
                     var request = new RetrieveOptionSetRequest()
@@ -203,16 +203,16 @@ namespace OptionSetBatchManager
 
         private void btnRetrieveAllOptionSets_Click(object sender, EventArgs e)
         {
-            if (_retrieveSubsciber != null)
+            if (_retrieveSubscriber != null)
             {
-                _retrieveSubsciber.Dispose();
+                _retrieveSubscriber.Dispose();
             }
 
             tvOptionSets.Nodes.Clear();
             ShowHideLoadingProgressBar(true);
             _allOptionSets = new List<OptionSetData>();
 
-            _retrieveSubsciber =
+            _retrieveSubscriber =
                 ActionRequest.CreateRetrieveAllOptionSetRequest(_service, chkIncludeGlobalOptionSet.Checked)
                 .ToObservable(Scheduler.Default)
                 .ObserveOn(this)
@@ -351,12 +351,12 @@ namespace OptionSetBatchManager
 
         private void RetrieveOptionSetAttributeData(string entityName, string attributeName)
         {
-            if (_loadOptionSetSubsciber != null)
+            if (_loadOptionSetSubscriber != null)
             {
-                _loadOptionSetSubsciber.Dispose();
+                _loadOptionSetSubscriber.Dispose();
             }
 
-            _loadOptionSetSubsciber = Observable.Create<RetrieveAttributeResponse>(
+            _loadOptionSetSubscriber = Observable.Create<RetrieveAttributeResponse>(
                 observer =>
                 {
                     var request = new RetrieveAttributeRequest()
@@ -406,12 +406,12 @@ namespace OptionSetBatchManager
 
         private void RetrieveGlobalOptionSetData(string globalOptionSetName)
         {
-            if (_loadOptionSetSubsciber != null)
+            if (_loadOptionSetSubscriber != null)
             {
-                _loadOptionSetSubsciber.Dispose();
+                _loadOptionSetSubscriber.Dispose();
             }
 
-            _loadOptionSetSubsciber = Observable.Create<RetrieveOptionSetResponse>(
+            _loadOptionSetSubscriber = Observable.Create<RetrieveOptionSetResponse>(
                 observer =>
                 {
                     var request = new RetrieveOptionSetRequest()
