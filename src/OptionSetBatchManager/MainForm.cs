@@ -262,7 +262,7 @@ namespace OptionSetBatchManager
                     else if (res is RetrieveAllOptionSetsResponse)
                     {
                         RetrieveAllOptionSetsResponse resp = (RetrieveAllOptionSetsResponse)res;
-                        TreeNode parentNode = new TreeNode(string.Format("{0}", "Global Option Sets"))
+                        TreeNode parentNode = new TreeNode("Global Option Sets")
                         {
                             Checked = true
                         };
@@ -709,7 +709,7 @@ namespace OptionSetBatchManager
 
                         if (optionSet == null)
                         {
-                            throw new InvalidOperationException(string.Format("Could not find OptionSet data for some of the checked items."));
+                            throw new InvalidOperationException("Could not find OptionSet data for some of the checked items.");
                         }
 
                         optionSetList.Add(optionSet);
